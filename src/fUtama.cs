@@ -94,9 +94,9 @@ namespace QualaTec
 
         private void fUtama_KeyUp(object sender, KeyEventArgs e)
         {
-            // Ctrl+Shift+Alt+Enter (KeyValue 13) opens the section switches, and only while
-            // stopped. KeyPreview lets the form see the keys.
-            if (e.Shift && e.Alt && e.Control && e.KeyValue == 13 && btnStart.Enabled == true)
+            // Ctrl+Shift+Alt+Enter opens the section switches, and only while stopped. KeyPreview
+            // lets the form see the keys. KeyCode, not KeyValue: Mono's KeyValue keeps the modifiers.
+            if (e.Shift && e.Alt && e.Control && e.KeyCode == Keys.Enter && btnStart.Enabled == true)
             {
                 fSetting f = new fSetting();
                 f.ShowDialog();
