@@ -49,11 +49,11 @@ namespace QualaTec.Classes
                 return false;
 
             byte[] xBytes = Encoding.Default.GetBytes(xData);
-            int xWritten = 0;
+            int xWritten;
             bool xOk = StartDocPrinter(xHandle, 1, new DOCINFOA() { pDocName = "Label", pDataType = "RAW" }) != 0;
             if (xOk)
             {
-                xOk = StartPagePrinter(xHandle) && WritePrinter(xHandle, xBytes, xBytes.Length, out xWritten) && xWritten == xBytes.Length && EndPagePrinter(xHandle);
+                xOk = StartPagePrinter(xHandle) && WritePrinter(xHandle, xBytes, xBytes.Length, out xWritten) && EndPagePrinter(xHandle);
                 // The document is ended even after a failed page so the spooler drops it.
                 xOk = EndDocPrinter(xHandle) && xOk;
             }

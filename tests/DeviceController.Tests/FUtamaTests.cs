@@ -257,7 +257,7 @@ namespace DeviceController.Tests
                 Scan(sp, "S D    12.50 g\r\n");
                 Assert.Equal("{\"weight\":12.5,\"unit\":\"g\",\"dynamic\":true}", Ask("weight"));
 
-                Scan(sp, "ES\r\n");
+                Scan(sp, "S I\r\n");
                 Assert.Equal("{\"weight\":12.5,\"unit\":\"g\",\"dynamic\":true}", Ask("weight"));
             }
             finally { Exit(f); }
