@@ -250,6 +250,7 @@ namespace QualaTec
             try
             {
                 vws.Stop();
+                spMT.Close();
 
                 cbPrinter2.Enabled = true;
                 cbArahCetak.Enabled = true;
@@ -286,9 +287,11 @@ namespace QualaTec
         {
             // The value name is the window title, so changing Text leaves the old entry behind. A
             // missing Run key is skipped.
-            RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
-            if (key != null)
-                key.SetValue(this.Text, Assembly.GetEntryAssembly().Location);
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true))
+            {
+                if (key != null)
+                    key.SetValue(this.Text, Assembly.GetEntryAssembly().Location);
+            }
         }
 
         /// <summary>

@@ -259,6 +259,16 @@ namespace DeviceController.Tests
 
                 Scan(sp, "S I\r\n");
                 Assert.Equal("{\"weight\":12.5,\"unit\":\"g\",\"dynamic\":true}", Ask("weight"));
+
+                // Stop frees the port, so Start opens it again with a new baud rate.
+                Call(f, "btnStop_Click");
+                Assert.False(sp.IsOpen);
+                Call(f, "tsmiSetting_Click");
+                ((ComboBox)Get(f, "cbBaudrate")).SelectedValue = 38400;
+                Call(f, "btnUpdate_Click");
+                Call(f, "btnStart_Click");
+                Assert.True(sp.IsOpen);
+                Assert.Equal(38400, sp.BaudRate);
             }
             finally { Exit(f); }
         }
