@@ -160,14 +160,12 @@ namespace QualaTec
 
         private void CetakSetting()
         {
-            IList<string> xLst1 = new List<string>();
             IList<string> xLst2 = new List<string>();
             IList<string> xLst3 = new List<string>();
 
             // DataSource replaces the Items given in the designer.
             foreach (string xPrinter in PrinterSettings.InstalledPrinters)
             {
-                xLst1.Add(xPrinter);
                 xLst2.Add(xPrinter);
             }
 
